@@ -1,0 +1,6 @@
+/// <summary>
+/// The game genre, chosen in the Inspector. TsAdsManager only keeps its name.
+/// </summary>
+public enum GameType
+{
+}
