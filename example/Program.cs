@@ -54,6 +54,12 @@ public static class Host
 			return false;
 		case "wait":
 			Engine.Run (Number (w[1]));
+			Input.axes.Clear ();
+			break;
+		case "mouse":
+			// Mouse axes held for the next wait.
+			Input.axes["Mouse X"] = Number (w[1]);
+			Input.axes["Mouse Y"] = Number (w[2]);
 			break;
 		case "load":
 			if (w.Length > 2)

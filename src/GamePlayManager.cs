@@ -53,7 +53,7 @@ public class GamePlayManager : MonoBehaviour
 
 	public int startCount = 1;
 	public int camCount=1;
-	public bool oneTimeDeathCheck;
+	public bool oneTimeDeathCheck = true;
 	bool gameOverOneTime;
 	bool oneTimeRocketCheck;
 	bool oneTimeCheck;
@@ -76,6 +76,7 @@ public class GamePlayManager : MonoBehaviour
 		GameConstants.secondObjectiveCleared=false;
 		GameConstants.thirdObjectiveCleared=false;
 		GameConstants.isAlert=false;
+		GameConstants.isRoboActive=false;
 		GameConstants.enemyDeadCount=0;
 		GameConstants.hitCount=0;
 		GameConstants.lastEnemyCheck=false;
@@ -166,8 +167,7 @@ public class GamePlayManager : MonoBehaviour
 	public void death()
 	{
 		if (GameConstants.isRoboActive) {
-			// Whether the crash runs at all depends on oneTimeDeathCheck, which this block clears
-			// so it runs only once.
+			// oneTimeDeathCheck starts true, and this block clears it so the crash runs only once.
 			if(oneTimeDeathCheck)
 			{
 				crashSound.Play ();
@@ -495,7 +495,7 @@ public class GamePlayManager : MonoBehaviour
 			GameConstants.toggleAdCheck = 1;
 		}
 		listener.enabled=false;
-		Analytics.LogLevelComplete(GameConstants.activeLevel-1);
+		Analytics.LogLevelComplete(GameConstants.activeLevel);
 		levelCompletePanel.SetActive (true);
 		miniMapCanvas.SetActive (false);
 		GameConstants.isLevelComplete = true;

@@ -88,7 +88,7 @@ public class TsAdsManager : MonoBehaviour {
 		InitializeAdmobBanner2 ();
 		InitializeAdmobInterstitial2 ();
 		InitializeUnityAds2 ();
-		InitializeChartboost ();
+		InitializeChartboost2 ();
 	}
 
 	public static void InitializeAdmobBanner()

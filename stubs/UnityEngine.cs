@@ -359,6 +359,14 @@ namespace UnityEngine
 		public static float time => (float)now;
 	}
 
+	public static class Input
+	{
+		/// <summary>Axis values the host sets, such as "Mouse X".</summary>
+		public static Dictionary<string, float> axes = new Dictionary<string, float> ();
+
+		public static float GetAxis (string axisName) => axes.TryGetValue (axisName, out float value) ? value : 0;
+	}
+
 	/// <summary>Saved to PlayerPrefs.txt in the working folder, so progress survives a restart.</summary>
 	public static class PlayerPrefs
 	{
