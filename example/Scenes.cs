@@ -57,8 +57,8 @@ public static class Scenes
 	static void Vehicles ()
 	{
 		VehicleSelection selection = Add<VehicleSelection> ("vehicleSelection");
-		selection.largeCar = New ("largeCar");
-		selection.smallCar = New ("smallCar");
+		selection.largeCar = New ("largeCar", active: false);
+		selection.smallCar = New ("smallCar", active: false);
 		selection.carName = Add<Text> ("carName");
 		selection.btnSound = Add<AudioSource> ("btnSound");
 	}
@@ -179,10 +179,10 @@ public static class Scenes
 		SirenScript siren = Add<SirenScript> ("siren");
 		siren.siren = Several ("sirenLight", 4, siren.gameObject);
 		SelectVehicle cars = Add<SelectVehicle> ("cars");
-		cars.largeCar = New ("largeCar", cars.gameObject);
-		cars.smallCar = New ("smallCar", cars.gameObject);
+		cars.largeCar = New ("largeCar", cars.gameObject, false);
+		cars.smallCar = New ("smallCar", cars.gameObject, false);
 		RotateAround orbit = Add<RotateAround> ("orbiter");
-		orbit.transform.position = new Vector3 (-50, 10, -50);
+		orbit.transform.position = new Vector3 (-60, 10, -40);
 		orbit.target = New ("orbitCentre");
 		orbit.target.transform.position = new Vector3 (-50, 10, -40);
 	}

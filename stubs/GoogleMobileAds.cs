@@ -71,16 +71,9 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class Reward : EventArgs
-	{
-		public string Type;
-		public double Amount;
-	}
+	public class Reward : EventArgs { }
 
-	public class AdFailedToLoadEventArgs : EventArgs
-	{
-		public string Message;
-	}
+	public class AdFailedToLoadEventArgs : EventArgs { }
 
 	public class RewardBasedVideoAd
 	{
@@ -100,7 +93,7 @@ namespace GoogleMobileAds.Api
 			if (loaded)
 				OnAdLoaded?.Invoke (this, EventArgs.Empty);
 			else
-				OnAdFailedToLoad?.Invoke (this, new AdFailedToLoadEventArgs { Message = "No ad unit id" });
+				OnAdFailedToLoad?.Invoke (this, new AdFailedToLoadEventArgs ());
 		}
 
 		public bool IsLoaded () => loaded;
@@ -112,7 +105,7 @@ namespace GoogleMobileAds.Api
 				return;
 			loaded = false;
 			Debug.Log ("AdMob rewarded video: shown");
-			OnAdRewarded?.Invoke (this, new Reward { Type = "reward", Amount = 1 });
+			OnAdRewarded?.Invoke (this, new Reward ());
 		}
 	}
 }

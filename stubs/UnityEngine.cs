@@ -254,8 +254,6 @@ namespace UnityEngine
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 
 		public static Vector3 Cross (Vector3 a, Vector3 b) => new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-
-		public override string ToString () => $"({x:0.0}, {y:0.0}, {z:0.0})";
 	}
 
 	/// <summary>Rotations as Unity composes them: Euler applies z, then x, then y, in degrees.</summary>

@@ -11,12 +11,14 @@ public class GamePlayTests : GameTest
 	[Fact]
 	public void LevelStartResetsTheLevelAndRequestsTheRewardedVideoASecondLater ()
 	{
-		GameConstants.enemyDeadCount = 4;
-		GameConstants.isAlert = true;
+		GameConstants.enemyDeadCount = GameConstants.hitCount = 4;
+		GameConstants.isAlert = GameConstants.isLevelFail = GameConstants.isLevelComplete = true;
 		Do ("load GamePlay 8", "wait 0.9");
 		Assert.Equal (0.3f, Get<AudioSource> ("music").volume);
-		Assert.Equal (0, GameConstants.enemyDeadCount);
-		Assert.False (GameConstants.isAlert || Obj ("nextBtn").activeSelf);
+		Assert.Equal (0, GameConstants.enemyDeadCount + GameConstants.hitCount);
+		Assert.False (GameConstants.isAlert || GameConstants.isLevelFail || GameConstants.isLevelComplete || Obj ("levelFailPanel").activeSelf);
+		Assert.False (Obj ("nextBtn").activeSelf || Get<AudioSource> ("helicopter").enabled);
+		Assert.Equal (ScreenOrientation.LandscapeLeft, Screen.orientation);
 		Assert.Same (Obj ("robot"), Get<bl_MiniMap> ("miniMap").m_Target);
 		Assert.True (Logged ("Unity Ads initialised with game id " + GameConstants.UnityAndroidAdID));
 		Assert.True (Logged ("Analytics screen GamePlay:8") && Logged ("Analytics level start 8"));
@@ -29,23 +31,30 @@ public class GamePlayTests : GameTest
 	public void SwitchFormSwapsHelicopterAndRobotInsideTheFade ()
 	{
 		Do ("load GamePlay 1", "gamePlayManager startTransforming", "wait 1.2");
+		Obj ("robot").transform.rotation = Quaternion.Euler (0, 45, 0);
 		Assert.False (Obj ("mainCanvas").activeSelf || Obj ("helicopter").activeSelf);
 		Assert.Equal (1f, iTween.cameraFade);
 		Do ("wait 0.2");
 		GameObject heli = Obj ("helicopter");
 		Assert.True (heli.activeSelf && Obj ("mainCam").activeSelf && Obj ("carControls").activeSelf && Obj ("mainCanvas").activeSelf);
-		Assert.False (Obj ("robot").activeSelf || Obj ("roboCam").activeInHierarchy || Obj ("roboControls").activeSelf);
+		Assert.False (Obj ("robot").activeSelf || Obj ("roboCam").activeSelf || Obj ("roboControls").activeSelf);
 		Assert.Equal (3f, heli.transform.position.y);
+		Assert.Equal (45f, heli.transform.eulerAngles.y, 3);
 		Assert.True (GameConstants.isRoboActive && Get<AudioSource> ("helicopter").enabled);
 		Assert.Same (heli, Get<bl_MiniMap> ("miniMap").m_Target);
 
 		heli.transform.position = new Vector3 (5, 8, 0);
+		heli.transform.rotation = Quaternion.Euler (0, 90, 0);
+		Get<Rigidbody> ("robot").isKinematic = true;
 		Do ("wait 1");
 		Assert.Equal (0f, iTween.cameraFade);
 		Do ("gamePlayManager startTransforming", "wait 1.4");
-		Assert.True (Obj ("robot").activeSelf && Obj ("roboCam").activeInHierarchy && Get<AnimationLoader> ("robotModel").isKinematicCheck);
-		Assert.False (heli.activeSelf || GameConstants.isRoboActive || Get<AudioSource> ("helicopter").enabled);
+		Assert.True (Obj ("robot").activeSelf && Obj ("roboCam").activeInHierarchy && Obj ("roboControls").activeSelf && Get<AnimationLoader> ("robotModel").isKinematicCheck);
+		Assert.False (heli.activeSelf || Obj ("mainCam").activeSelf || Obj ("carControls").activeSelf || GameConstants.isRoboActive || Get<AudioSource> ("helicopter").enabled);
 		Assert.Equal (8f, Obj ("robot").transform.position.y);
+		Assert.Equal (90f, Obj ("robot").transform.eulerAngles.y, 3);
+		Assert.Same (Obj ("robot"), Get<bl_MiniMap> ("miniMap").m_Target);
+		Assert.False (Get<Rigidbody> ("robot").isKinematic);
 		Do ("wait 5");
 		Assert.False (Get<AnimationLoader> ("robotModel").isKinematicCheck);
 	}
@@ -88,8 +97,8 @@ public class GamePlayTests : GameTest
 		Assert.False (Get<Button> ("rocketBtn").interactable);
 		Do ("wait 3.9");
 		Assert.False (Get<Button> ("rocketBtn").interactable);
-		Do ("wait 0.2");
-		Assert.True (Get<Button> ("rocketBtn").interactable);
+		Do ("wait 0.2", "gamePlayManager rocketLaunch");
+		Assert.Equal (2, Engine.objects.Count (o => o.name == "rocket(Clone)"));
 	}
 
 	[Fact]
@@ -104,7 +113,7 @@ public class GamePlayTests : GameTest
 		Assert.True (Obj ("levelCompletePanel").activeSelf && GameConstants.isLevelComplete);
 		Assert.True (Logged ("Chartboost interstitial shown") && Logged ("Analytics level complete 1\n"));
 		Assert.Equal (2, GameConstants.activeLevel);
-		Assert.Equal (2, PlayerPrefs.GetInt (GameConstants.unlockedLevels));
+		Assert.Contains ("unlockedLevels=2", System.IO.File.ReadAllText ("PlayerPrefs.txt"));
 		Assert.Equal (0f, Time.timeScale);
 		Assert.Equal (1, GameConstants.privacyCount);
 		Assert.False (Get<AudioListener> ("listener").enabled || Obj ("miniMapCanvas").activeSelf);
@@ -125,11 +134,14 @@ public class GamePlayTests : GameTest
 	public void PauseStopsTimeAndResumeClearsPauseCheckLater ()
 	{
 		Do ("load GamePlay 1", "gamePlayManager pauseGame");
-		Assert.True (GameConstants.pauseCheck && Obj ("pausePanel").activeSelf);
-		Assert.False (Get<AudioListener> ("listener").enabled || Obj ("miniMapCanvas").activeSelf);
+		GamePlayManager gpm = Get<GamePlayManager> ("gamePlayManager");
+		AudioSource sound = Get<AudioSource> ("btnSound");
+		Assert.True (GameConstants.pauseCheck && Obj ("pausePanel").activeSelf && sound.isPlaying);
+		Assert.False (Get<AudioListener> ("listener").enabled || Obj ("miniMapCanvas").activeSelf || gpm.updateCheck);
 		Assert.Equal (0f, Time.timeScale);
+		sound.isPlaying = false;
 		Do ("wait 1", "gamePlayManager resumeGame", "wait 0.3");
-		Assert.True (GameConstants.pauseCheck && Get<AudioListener> ("listener").enabled && Obj ("miniMapCanvas").activeSelf);
+		Assert.True (GameConstants.pauseCheck && Get<AudioListener> ("listener").enabled && Obj ("miniMapCanvas").activeSelf && gpm.updateCheck && sound.isPlaying);
 		Assert.False (Obj ("pausePanel").activeSelf);
 		Assert.Equal (1f, Time.timeScale);
 		Do ("wait 0.2");
@@ -139,20 +151,17 @@ public class GamePlayTests : GameTest
 	[Fact]
 	public void NavigationLeavesOrRestartsTheLevel ()
 	{
-		Do ("load GamePlay 3", "gamePlayManager toMainMenuWithAd");
-		Assert.Equal ("MainMenu", Scene);
-		Assert.True (Logged ("AdMob interstitial interstitial-ad-unit: shown"));
-		Do ("load GamePlay 3", "gamePlayManager gotoLevelSelection");
-		Assert.Equal ("LevelSelection", Scene);
-		Do ("load GamePlay 3", "gamePlayManager startTransforming", "wait 1.4", "gamePlayManager pauseGame", "gamePlayManager restartGame");
-		Assert.Equal ("GamePlay", Scene);
-		Assert.True (Obj ("robot").activeSelf);
-		Assert.Equal (1f, Time.timeScale);
-		Assert.False (GameConstants.isRoboActive);
-		Do ("gamePlayManager restartGameWithAd");
+		foreach (var (button, scene) in new[] { ("restartGameWithAd", "GamePlay"), ("toMainMenuWithAd", "MainMenu"), ("toMainMenu", "MainMenu"), ("gotoLevelSelection", "LevelSelection"), ("restartGame", "GamePlay") }) {
+			Do ("load GamePlay 3", "gamePlayManager startTransforming", "wait 1.4", "gamePlayManager pauseGame");
+			AudioSource sound = Get<AudioSource> ("btnSound");
+			sound.isPlaying = false;
+			Do ("gamePlayManager " + button);
+			Assert.Equal (scene, Scene);
+			Assert.True (sound.isPlaying && (scene == "LevelSelection" || Time.timeScale == 1));
+		}
 		Assert.Equal (2, Count ("AdMob interstitial interstitial-ad-unit: shown"));
-		Do ("gamePlayManager toMainMenu");
-		Assert.Equal ("MainMenu", Scene);
+		Assert.True (Obj ("robot").activeSelf);
+		Assert.False (GameConstants.isRoboActive);
 		Assert.Equal (3, GameConstants.activeLevel);
 	}
 
@@ -163,17 +172,19 @@ public class GamePlayTests : GameTest
 		Assert.Equal ("LevelSelection", Scene);
 		Assert.Equal (3, GameConstants.activeLevel);
 		Assert.Equal (3, PlayerPrefs.GetInt (GameConstants.unlockedLevels));
-		Assert.True (Logged ("AdMob rewarded video: shown") && Logged ("Analytics event RewardedVideo AdMobSkipLevel 3"));
+		Assert.True (Logged ("AdMob rewarded video: shown") && Logged ("Unity AdmobRewardGiven") && Logged ("Analytics event RewardedVideo AdMobSkipLevel 3"));
 	}
 
 	[Fact]
 	public void RatingOpensTheStoreAndTheRatePanelNeverOpensAgain ()
 	{
-		Do ("load GamePlay 1", "gamePlayManager RateUs");
-		Assert.True (Logged ("OpenURL " + GameConstants.rateUsLink));
-		Assert.Equal (1, PlayerPrefs.GetInt (GameConstants.rateUs));
-		GameConstants.rateUsCount = 2;
-		Do ("gamePlayManager toggleRatePanel true");
+		Do ("load GamePlay 1", "GameConstants rateUsCount 2", "gamePlayManager toggleRatePanel true");
+		Assert.True (Obj ("rateUsPanel").activeSelf);
+		Do ("gamePlayManager RateUs");
+		Assert.False (Obj ("rateUsPanel").activeSelf);
+		Assert.True (Get<AudioSource> ("btnSound").isPlaying && Logged ("OpenURL " + GameConstants.rateUsLink));
+		Assert.Contains ("rateUs=1", System.IO.File.ReadAllText ("PlayerPrefs.txt"));
+		Do ("GameConstants rateUsCount 2", "gamePlayManager toggleRatePanel true");
 		Assert.False (Obj ("rateUsPanel").activeSelf);
 	}
 
@@ -207,12 +218,18 @@ public class GamePlayTests : GameTest
 	{
 		Do ("load GamePlay 4");
 		Assert.Equal ("Execute Total 4 Alien Sci Fi Robots !!", Get<Text> ("dialogText").text);
+		Do ("dialog showObjBox Find the boss car");
+		Assert.False (Obj ("mainCanvas").activeSelf);
+		Assert.Equal ("Find the boss car", Get<Text> ("dialogText").text);
+		Obj ("miniMapCanvas").SetActive (false);
 		Do ("dialog hideObjBox");
 		Assert.False (Obj ("dialog").activeSelf);
-		Do ("dialog showObjBox Find the boss car");
-		Assert.True (Obj ("dialog").activeSelf && !Obj ("mainCanvas").activeSelf);
-		Assert.Equal ("Find the boss car", Get<Text> ("dialogText").text);
-		Do ("dialog scaleUp Well done", "wait 3.6");
+		Assert.True (Obj ("mainCanvas").activeSelf && Obj ("miniMapCanvas").activeSelf);
+		Get<Animator> ("dialogBox").SetBool ("complete", true);
+		Do ("dialog scaleUp Well done");
+		Assert.True (Obj ("dialog").activeSelf && !Obj ("mainCanvas").activeSelf && !Get<Animator> ("dialogBox").GetBool ("complete"));
+		Assert.Equal ("Well done", Get<Text> ("dialogText").text);
+		Do ("wait 3.6");
 		Assert.True (Obj ("dialog").activeSelf && Get<Animator> ("dialogBox").GetBool ("complete"));
 		Do ("wait 1.2");
 		Assert.False (Obj ("dialog").activeSelf);
@@ -226,9 +243,10 @@ public class GamePlayTests : GameTest
 		Assert.Equal ("3:59", Get<Text> ("timerText").text);
 		Engine.Run (238.8f, 0.1f);
 		Assert.False (GameConstants.isLevelFail || Obj ("levelFailPanel").activeSelf);
-		Engine.Run (0.3f, 0.1f);
+		Engine.Run (0.4f, 0.1f);
 		Assert.Equal ("0:01", Get<Text> ("timerText").text);
 		Assert.True (GameConstants.isLevelFail && Obj ("levelFailPanel").activeSelf);
+		Assert.Equal (1, Count ("Analytics level fail 3"));
 	}
 
 	[Fact]
@@ -236,20 +254,30 @@ public class GamePlayTests : GameTest
 	{
 		Do ("load GamePlay 1", "wait 0.1");
 		NavMeshAgent agent = Get<NavMeshAgent> ("enemy1");
-		Assert.True (Get<EnemyAI> ("enemy1").playerDetected && Get<Animator> ("enemy1").GetBool ("isClose"));
+		Assert.True (Get<EnemyAI> ("enemy1").playerDetected && Get<Animator> ("enemy1").GetBool ("playerDetected") && Get<Animator> ("enemy1").GetBool ("isClose"));
 		Assert.Same (Obj ("enemy1").transform, Get<MyLookAt> ("heliLookAt").target);
-		Assert.True (agent.enabled && Obj ("muzzleFlash1").activeSelf);
+		Assert.True (agent.enabled && Obj ("muzzleFlash1").activeSelf && Get<Rigidbody> ("enemy1").isKinematic);
 		Assert.Equal (30f, agent.stoppingDistance);
 		Assert.False (Get<splineMove> ("enemy1").moving || Get<EnemyAI> ("enemy2").playerDetected);
 
-		Do ("enemy2 Damage 4");
-		Assert.Equal (6f, Get<Slider> ("enemyHealth2").value);
+		Obj ("robot").transform.position = new Vector3 (40, 0, 20);
+		Do ("wait 0.1");
+		Assert.Equal (40f, agent.destination.x);
+		Assert.Equal (1f, Obj ("enemy1").transform.forward.x, 3);
+		Assert.False (Obj ("muzzleFlash1").activeSelf || Get<Animator> ("enemy1").GetBool ("isClose") || Get<Rigidbody> ("enemy1").isKinematic);
+
+		Obj ("robot").transform.position = new Vector3 (20, 0, 20);
+		Do ("wait 0.1", "enemy1 Damage 4");
+		Assert.Equal (6f, Get<Slider> ("enemyHealth1").value);
+		Do ("enemy1 OnTriggerEnter hitBox", "wait 0.1");
+		Assert.True (Get<Animator> ("enemy1").GetBool ("isDead") && Get<Rigidbody> ("enemy1").isKinematic);
+		Assert.False (agent.enabled || Obj ("muzzleFlash1").activeSelf || Get<PlayerDetect> ("enemy1").enabled);
 		Do ("enemy2 OnTriggerEnter hitBox", "wait 0.1");
-		Assert.True (Get<Animator> ("enemy2").GetBool ("isDead"));
-		Assert.False (Get<PlayerDetect> ("enemy2").enabled);
-		Do ("wait 3");
-		Assert.Null (Obj ("enemy2"));
-		Assert.Equal (1, GameConstants.enemyDeadCount);
+		Assert.True (Get<Animator> ("enemy2").GetBool ("playerDetected"));
+		Assert.False (Get<splineMove> ("enemy2").moving);
+		Do ("wait 2.9");
+		Assert.Null (Obj ("enemy1"));
+		Assert.Equal (2, GameConstants.enemyDeadCount);
 	}
 
 	[Fact]
@@ -259,6 +287,7 @@ public class GamePlayTests : GameTest
 		Assert.True (Obj ("checkPoint1").activeSelf);
 		Do ("checkPoint1 OnTriggerEnter enemy2");
 		Assert.False (Obj ("checkPoint1").activeSelf);
+		Assert.True (Obj ("checkPoint2").activeSelf);
 		Do ("checkPoint2 OnTriggerEnter enemy2", "enemyFinish OnTriggerEnter enemy2");
 		Assert.True (Obj ("enemyFinish").activeSelf);
 		Assert.False (Obj ("levelFailPanel").activeSelf);
@@ -267,29 +296,40 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void AlertStartsTheWalkerAndTheTerroristsEscapeAndKillsCountOnce ()
+	public void AlertStartsTheWalkerByLevelAndTheTerroristsEscapeAndKillsCountOnce ()
 	{
-		Do ("load GamePlay 6", "GameConstants isAlert true", "wait 0.1");
+		foreach (var (level, moving, speed) in new[] { (1, true, 5f), (2, false, 3f), (6, true, 3f) }) {
+			Do ("load GamePlay " + level, "GameConstants isAlert true", "wait 0.1");
+			Assert.Equal (moving, Get<splineMove> ("walker").moving);
+			Assert.Equal (speed, Get<splineMove> ("walker").speed);
+			Assert.True (Get<Animator> ("walker").GetBool ("isRun"));
+		}
 		splineMove walker = Get<splineMove> ("walker"), terrorist = Get<splineMove> ("terrorist");
-		Assert.True (walker.moving && Get<Animator> ("walker").GetBool ("isRun"));
-		Assert.Equal (3f, walker.speed);
 		Assert.True (terrorist.moving && terrorist.moveToPath && Get<Animator> ("terrorist").GetBool ("isRunning"));
 		Assert.Equal (4f, terrorist.speed);
 		Assert.Same (Get<PathManager> ("escapePath"), terrorist.pathContainer);
 		Do ("walker Death", "terrorist hitBody", "terrorist hitBody", "wait 0.1");
 		Assert.Equal (2, GameConstants.enemyDeadCount);
-		Assert.True (Obj ("blood").activeSelf);
+		Assert.True (Obj ("blood").activeSelf && Get<Animator> ("walker").GetBool ("isDead") && Get<Animator> ("terrorist").GetBool ("isDead"));
 		Assert.False (walker.moving || terrorist.moving);
 	}
 
 	[Fact]
 	public void DestinationFailsOnThePlayersContactAndCompletesOnce ()
 	{
-		Do ("load GamePlay 1", "destination startFade", "destination Complete2", "destination cc");
+		Do ("load GamePlay 1", "destination startFade", "destination cc");
 		Assert.Equal (1f, iTween.cameraFade);
-		Assert.True (Obj ("mainCam").activeSelf && Obj ("roboCam").activeInHierarchy);
+		Assert.True (Obj ("roboCam").activeInHierarchy);
+		Obj ("mainCanvas").SetActive (false);
+		Obj ("robot").SetActive (false);
+		Do ("destination Complete2");
+		Assert.True (Obj ("mainCam").activeSelf && Obj ("mainCanvas").activeSelf && Obj ("robot").activeSelf);
+		Obj ("mainCanvas").SetActive (false);
+		Do ("wait 9.1");
+		Assert.True (Obj ("mainCanvas").activeSelf);
+		Obj ("mainCanvas").SetActive (false);
 		Do ("destination Complete", "destination Complete");
-		Assert.True (Obj ("levelCompletePanel").activeSelf);
+		Assert.True (Obj ("levelCompletePanel").activeSelf && Obj ("mainCanvas").activeSelf);
 		Assert.Equal (2, GameConstants.activeLevel);
 		Do ("load GamePlay 1", "destination OnTriggerEnter enemy2", "destination OnTriggerEnter robot", "wait 0.9");
 		Assert.False (Obj ("levelFailPanel").activeSelf);
@@ -309,41 +349,59 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void HealthIconsHideByHitCount ()
+	public void HealthIconsHideOneByOneByHitCount ()
 	{
-		Do ("load GamePlay 1", "GameConstants hitCount 2", "userHealth changeHealth");
-		Assert.False (Obj ("health4").activeSelf);
-		Assert.True (Obj ("health5").activeSelf && Obj ("health3").activeSelf);
+		Do ("load GamePlay 1");
+		for (int hits = 1; hits <= 5; hits++) {
+			Do ("GameConstants hitCount " + hits, "userHealth changeHealth");
+			Assert.False (Obj ("health" + (6 - hits)).activeSelf);
+			Assert.Equal (5 - hits, Enumerable.Range (1, 5).Count (i => Obj ("health" + i).activeSelf));
+		}
 	}
 
 	[Fact]
 	public void TheChosenCarShowsInTheLevel ()
 	{
-		Do ("GameConstants activeCharacter 2", "load GamePlay 1");
-		Assert.True (Obj ("smallCar").activeSelf);
-		Assert.False (Obj ("largeCar").activeSelf);
+		foreach (int car in new[] { 1, 2 }) {
+			Do ("GameConstants activeCharacter " + car, "load GamePlay 1");
+			Assert.Equal (car == 1, Obj ("largeCar").activeSelf);
+			Assert.Equal (car == 2, Obj ("smallCar").activeSelf);
+		}
 	}
 
 	[Fact]
 	public void VisualHelpersCycleOrbitLockAndFollow ()
 	{
-		Do ("load GamePlay 1", "wait 0.2");
-		Assert.Equal (new[] { false, false, true, false }, Get<SirenScript> ("siren").siren.Select (l => l.activeSelf));
+		Do ("load GamePlay 1");
+		Obj ("heliLookAt").transform.position = new Vector3 (20, 0, 20);
 		Obj ("straightTraffic").transform.localEulerAngles = new Vector3 (30, 45, 10);
 		Obj ("tram").transform.localEulerAngles = new Vector3 (30, 45, 10);
-		Do ("wait 0.5");
-		Assert.Equal (new[] { false, true, false }, Get<DirectionArrowAnim> ("arrows").Arrows.Select (a => a.activeSelf));
+		string Lights (GameObject[] lights) => string.Concat (lights.Select (l => l.activeSelf ? 1 : 0));
+		string siren = Lights (Get<SirenScript> ("siren").siren), arrows = Lights (Get<DirectionArrowAnim> ("arrows").Arrows);
+		for (int i = 0; i < 4; i++) {
+			Do ("wait 0.1");
+			siren += " " + Lights (Get<SirenScript> ("siren").siren);
+		}
+		for (int i = 0; i < 3; i++) {
+			Do ("wait 0.7");
+			arrows += " " + Lights (Get<DirectionArrowAnim> ("arrows").Arrows);
+		}
+		Assert.Equal ("1000 1100 0010 0011 1000", siren);
+		Assert.Equal ("100 010 001 100", arrows);
 		Assert.Equal (0f, Obj ("straightTraffic").transform.localEulerAngles.x, 3);
 		Assert.Equal (45f, Obj ("straightTraffic").transform.localEulerAngles.y, 3);
 		Assert.Equal (90f, Obj ("tram").transform.localEulerAngles.y, 3);
-		Assert.Equal (1f, Get<MyLookAt> ("heliLookAt").transform.forward.z, 3);
-		Vector3 orbiter = Obj ("orbiter").transform.position;
-		Assert.Equal (10f, Vector3.Distance (orbiter, Obj ("orbitCentre").transform.position), 3);
-		Assert.NotEqual (-50f, orbiter.z, 1);
+		Assert.Equal (-1f, Get<MyLookAt> ("heliLookAt").transform.forward.x, 3);
+		Transform orbiter = Obj ("orbiter").transform;
+		Vector3 centre = Obj ("orbitCentre").transform.position;
+		Assert.Equal (10f, Vector3.Distance (orbiter.position, centre), 3);
+		Assert.Equal (1f, Vector3.Dot (orbiter.forward, (centre - orbiter.position).normalized), 3);
+		Assert.NotEqual (-60f, orbiter.position.x, 1);
 
 		Do ("gamePlayManager startTransforming", "wait 3");
 		Transform cam = Obj ("mainCam").transform, heli = Obj ("helicopter").transform;
 		Assert.Equal (1f, Vector3.Dot (cam.forward, (heli.position - cam.position).normalized), 3);
+		Assert.Equal (-10f, cam.position.z - heli.position.z, 0);
 		Assert.True (cam.position.y > heli.position.y);
 	}
 
@@ -355,6 +413,16 @@ public class GamePlayTests : GameTest
 		Assert.Equal (90f, look.y, 2);
 		Assert.Equal (315f, look.x, 2);
 		Do ("mouse 0 10", "wait 1");
+		Assert.Equal (300f, Obj ("roboCam").transform.localEulerAngles.x, 2);
+		Get<SmoothMouseLook> ("roboCam").axes = SmoothMouseLook.RotationAxes.MouseX;
+		Do ("mouse 1 1", "wait 0.1");
+		Assert.Equal (135f, Obj ("roboCam").transform.localEulerAngles.y, 2);
+		Assert.Equal (0f, Obj ("roboCam").transform.localEulerAngles.x, 2);
+		Get<SmoothMouseLook> ("roboCam").axes = SmoothMouseLook.RotationAxes.MouseY;
+		Do ("mouse 1 -1", "wait 0.1");
+		Assert.Equal (345f, Obj ("roboCam").transform.localEulerAngles.x, 2);
+		Assert.Equal (0f, Obj ("roboCam").transform.localEulerAngles.y, 2);
+		Do ("mouse 0 10", "wait 0.1");
 		Assert.Equal (300f, Obj ("roboCam").transform.localEulerAngles.x, 2);
 	}
 }

@@ -12,14 +12,21 @@ public class MenuTests : GameTest
 		Do ("load VehicleSelection", "wait 0.1");
 		Assert.True (Logged ("AdMob interstitial interstitial-ad-unit: shown"));
 		Assert.Equal ("Luxury Saloon", Get<Text> ("carName").text);
+		Assert.True (Obj ("largeCar").activeSelf && !Obj ("smallCar").activeSelf);
 		Do ("vehicleSelection nextCar", "wait 0.1");
 		Assert.Equal ("HunchBack Coupe", Get<Text> ("carName").text);
 		Assert.True (Obj ("smallCar").activeSelf && !Obj ("largeCar").activeSelf);
-		Do ("vehicleSelection toLevelSelection");
+		AudioSource sound = Get<AudioSource> ("btnSound");
+		Do ("vehicleSelection nextCar", "vehicleSelection prevCar", "vehicleSelection nextCar", "vehicleSelection prevCar", "vehicleSelection nextCar", "vehicleSelection toLevelSelection");
 		Assert.Equal ("LevelSelection", Scene);
 		Assert.Equal (2, GameConstants.activeCharacter);
-		Do ("load VehicleSelection", "vehicleSelection toMainMenu");
+		Assert.True (sound.isPlaying);
+		Do ("load VehicleSelection");
+		sound = Get<AudioSource> ("btnSound");
+		Do ("vehicleSelection toMainMenu");
 		Assert.Equal ("MainMenu", Scene);
+		Assert.True (sound.isPlaying);
+		Assert.Equal (2, Count ("AdMob interstitial interstitial-ad-unit: shown"));
 	}
 
 	[Fact]
@@ -32,8 +39,11 @@ public class MenuTests : GameTest
 		Assert.True (Logged ("OpenURL https://www.example.com/privacy-policy"));
 		Do ("privacyPolicy declinePolicy");
 		Assert.False (Obj ("privacyPanel").activeSelf);
-		Assert.True (Logged ("AdMob interstitial interstitial-ad-unit: loaded request npa=1") && Logged ("Unity Ads metadata gdpr consent=true"));
-		Assert.True (Logged ("Chartboost data collection restricted: True"));
+		Assert.Equal (2, Count ("loaded request npa=1\n"));
+		Assert.Equal (2, Count ("at Bottom: shown"));
+		Assert.Equal (2, Count ("Unity Ads initialised with game id unity-game-id"));
+		Assert.True (Logged ("Unity Ads metadata gdpr consent=true") && Logged ("Chartboost data collection restricted: True"));
+		Assert.Equal (2, Count ("Chartboost interstitial cached"));
 		Assert.Equal (0, PlayerPrefs.GetInt (GameConstants.privacy));
 	}
 
@@ -43,6 +53,7 @@ public class MenuTests : GameTest
 		Do ("load MainMenu", "wait 0.1");
 		Assert.Equal (1, Count ("Chartboost interstitial cached"));
 		Assert.Equal (1, Count ("AdMob banner banner-ad-unit at Bottom: loaded request\n"));
+		Assert.Equal (1, Count ("Unity Ads initialised with game id unity-game-id"));
 		TsAdsManager.HideAdmob ();
 		TsAdsManager.VisibleAdmob ();
 		Assert.True (Logged ("at Bottom: hidden"));
@@ -50,6 +61,8 @@ public class MenuTests : GameTest
 		TsAdsManager.initializeAllAds ();
 		Assert.True (Logged ("Analytics init"));
 		Assert.Equal (2, Count ("Chartboost interstitial cached"));
+		Assert.Equal (4, Count (": loaded request\n"));
+		Assert.Equal (2, Count ("Unity Ads initialised with game id unity-game-id"));
 
 		GameConstants.UnityAndroidAdID = "";
 		Do ("load GamePlay 1", "gamePlayManager GameOver");
@@ -63,9 +76,9 @@ public class MenuTests : GameTest
 		Do ("load MainMenu", "load GamePlay 1", "load MainMenu", "wait 2.1");
 		Assert.Single (Engine.objects, o => o.name == "rewardedVideo");
 		Assert.Same (RewardedVideo.instance.gameObject, Obj ("rewardedVideo"));
-		Assert.True (Logged ("OnAdLoaded event received."));
+		Assert.True (Logged ("OnAdLoaded event received.\n"));
 		GameConstants.AdmobRewardedVideoID = "";
 		RewardedVideo.instance.RequestRewardBasedVideo ();
-		Assert.True (Logged ("Admob RewardedVideo FailedToLoad"));
+		Assert.True (Logged ("Admob RewardedVideo FailedToLoad\n"));
 	}
 }

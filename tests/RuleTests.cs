@@ -17,6 +17,15 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void EachLevelCompletesAtItsOwnKillTarget ()
+	{
+		foreach (var (level, target) in new[] { (3, 3), (4, 4), (5, 5), (6, 6), (7, 7), (8, 6) }) {
+			Do ("load GamePlay " + level, "GameConstants enemyDeadCount " + target, "wait 3.1");
+			Assert.True (Obj ("levelCompletePanel").activeSelf);
+		}
+	}
+
+	[Fact]
 	public void RestartAfterACompletedLevelReplaysItAndNextPlaysTheNext ()
 	{
 		Do ("load GamePlay 1", "GameConstants enemyDeadCount 5", "wait 3.1", "gamePlayManager restartGame");
@@ -29,12 +38,12 @@ public class RuleTests : GameTest
 	[Fact]
 	public void EveryThirdCompletionAsksForARatingAndTheAdNetworksAlternate ()
 	{
-		for (int i = 1; i <= 3; i++) {
+		for (int i = 1; i <= 4; i++) {
 			Do ("load GamePlay 1", "GameConstants enemyDeadCount 5", "wait 3.1");
 			Assert.Equal (i == 3, Obj ("rateUsPanel").activeSelf);
 		}
 		Assert.Equal (2, Count ("Chartboost interstitial shown"));
-		Assert.Equal (1, Count ("AdMob interstitial interstitial-ad-unit: shown"));
+		Assert.Equal (2, Count ("AdMob interstitial interstitial-ad-unit: shown"));
 	}
 
 	[Fact]
@@ -45,6 +54,8 @@ public class RuleTests : GameTest
 			Assert.Equal (i == 3, Obj ("privacyPanel").activeSelf);
 		}
 		Do ("privacyPolicy acceptPolicy");
+		Assert.False (Obj ("privacyPanel").activeSelf);
+		Assert.Contains ("privacy=1", System.IO.File.ReadAllText ("PlayerPrefs.txt"));
 		GameConstants.privacyCount = 3;
 		Do ("load MainMenu");
 		Assert.False (Obj ("privacyPanel").activeSelf);
@@ -73,8 +84,12 @@ public class RuleTests : GameTest
 		GameConstants.UnityAndroidAdID = "";
 		Do ("load GamePlay 3", "gamePlayManager showAdmobRewardedVideo");
 		Assert.Equal ("No Reward At the Moment", Get<Text> ("rewardText").text);
-		typeof (GamePlayManager).GetMethod ("HandleShowResult", BindingFlags.NonPublic | BindingFlags.Instance).Invoke (Get<GamePlayManager> ("gamePlayManager"), new object[] { ShowResult.Skipped });
-		Assert.Equal ("No Reward At the Moment Or No Internet!", Get<Text> ("rewardText").text);
+		Assert.True (Get<AudioSource> ("btnSound").isPlaying);
+		foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed }) {
+			Get<Text> ("rewardText").text = "";
+			typeof (GamePlayManager).GetMethod ("HandleShowResult", BindingFlags.NonPublic | BindingFlags.Instance).Invoke (Get<GamePlayManager> ("gamePlayManager"), new object[] { result });
+			Assert.Equal ("No Reward At the Moment Or No Internet!", Get<Text> ("rewardText").text);
+		}
 		Assert.Equal (3, GameConstants.activeLevel);
 	}
 
@@ -89,10 +104,11 @@ public class RuleTests : GameTest
 	[Fact]
 	public void TimerShowsFiftyNineSecondsAsFiftyNineAndStopsAtZero ()
 	{
-		Do ("load GamePlay 1", "timer startTimer 119.5");
-		Assert.Equal ("1:59", Get<Text> ("timerText").text);
-		Do ("timer startTimer -0.5", "wait 1");
+		Do ("load GamePlay 1", "timer startTimer -0.5", "wait 1");
 		Assert.Equal ("0:00", Get<Text> ("timerText").text);
 		Assert.True (Get<Timer> ("timer").stop);
+		Do ("timer startTimer 119.99");
+		Assert.Equal ("1:59", Get<Text> ("timerText").text);
+		Assert.False (Get<Timer> ("timer").stop);
 	}
 }
