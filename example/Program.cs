@@ -33,8 +33,7 @@ public static class Host
 	{
 		SceneManager.sceneLoaded -= Build;
 		SceneManager.sceneLoaded += Build;
-		SceneManager.LoadScene ("MainMenu");
-		Engine.Run (1 / 30f);
+		Do ("load MainMenu");
 	}
 
 	static void Build (Scene scene)
@@ -68,7 +67,7 @@ public static class Host
 			break;
 		case "show":
 			Console.WriteLine ("scene " + SceneManager.GetActiveScene ().name + ", timeScale " + Time.timeScale + ", level " + GameConstants.activeLevel + ", unlocked " + PlayerPrefs.GetInt (GameConstants.unlockedLevels, 0));
-			Console.WriteLine ("active: " + string.Join (", ", Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.name + (o.GetComponent<UnityEngine.UI.Text> () ? " \"" + o.GetComponent<UnityEngine.UI.Text> ().text + "\"" : ""))));
+			Console.WriteLine ("active: " + string.Join (", ", Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<UnityEngine.UI.Text> () is UnityEngine.UI.Text t ? o.name + " \"" + t.text + "\"" : o.name)));
 			break;
 		case "GameConstants":
 			// What the game's scripts outside the project would set, such as isAlert or hitCount.

@@ -87,8 +87,9 @@ public static class Scenes
 		heli.AddComponent<Collider> ().radius = 2;
 		gpm.heliSound = heli.AddComponent<AudioSource> ();
 		Add<HeliRotorController> ("rotor", heli);
-		gpm.mainCam = Add<SmoothFollowCSharp> ("mainCam", active: false).gameObject;
-		gpm.mainCam.GetComponent<SmoothFollowCSharp> ().target = heli.transform;
+		SmoothFollowCSharp follow = Add<SmoothFollowCSharp> ("mainCam", active: false);
+		follow.target = heli.transform;
+		gpm.mainCam = follow.gameObject;
 		gpm.heliBlastEffect = New ("heliBlastEffect", active: false);
 		// A prefab is an asset, not an object of the scene.
 		gpm.rocket = New ("rocket");

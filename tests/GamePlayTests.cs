@@ -113,7 +113,7 @@ public class GamePlayTests : GameTest
 		Assert.True (Obj ("levelCompletePanel").activeSelf && GameConstants.isLevelComplete);
 		Assert.True (Logged ("Chartboost interstitial shown") && Logged ("Analytics level complete 1\n"));
 		Assert.Equal (2, GameConstants.activeLevel);
-		Assert.Contains ("unlockedLevels=2", System.IO.File.ReadAllText ("PlayerPrefs.txt"));
+		Assert.Contains ("unlockedLevels=2", Saved);
 		Assert.Equal (0f, Time.timeScale);
 		Assert.Equal (1, GameConstants.privacyCount);
 		Assert.False (Get<AudioListener> ("listener").enabled || Obj ("miniMapCanvas").activeSelf);
@@ -183,7 +183,7 @@ public class GamePlayTests : GameTest
 		Do ("gamePlayManager RateUs");
 		Assert.False (Obj ("rateUsPanel").activeSelf);
 		Assert.True (Get<AudioSource> ("btnSound").isPlaying && Logged ("OpenURL " + GameConstants.rateUsLink));
-		Assert.Contains ("rateUs=1", System.IO.File.ReadAllText ("PlayerPrefs.txt"));
+		Assert.Contains ("rateUs=1", Saved);
 		Do ("GameConstants rateUsCount 2", "gamePlayManager toggleRatePanel true");
 		Assert.False (Obj ("rateUsPanel").activeSelf);
 	}

@@ -39,6 +39,8 @@ public abstract class GameTest
 
 	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name;
 
+	protected static string Saved => File.ReadAllText ("PlayerPrefs.txt");
+
 	protected bool Logged (string text) => log.ToString ().Contains (text);
 
 	protected int Count (string text) => log.ToString ().Split (text).Length - 1;

@@ -55,7 +55,7 @@ public class RuleTests : GameTest
 		}
 		Do ("privacyPolicy acceptPolicy");
 		Assert.False (Obj ("privacyPanel").activeSelf);
-		Assert.Contains ("privacy=1", System.IO.File.ReadAllText ("PlayerPrefs.txt"));
+		Assert.Contains ("privacy=1", Saved);
 		GameConstants.privacyCount = 3;
 		Do ("load MainMenu");
 		Assert.False (Obj ("privacyPanel").activeSelf);
