@@ -125,7 +125,7 @@ public static class Scenes
 		health.health4 = icons[3];
 		health.health5 = icons[4];
 
-		// Seven robots, the largest kill target. The first stands 20 units ahead of the player,
+		// Seven robots, the most a briefing names. The first stands 20 units ahead of the player,
 		// facing it, so it sees the player at once; the others stand apart, facing away.
 		for (int i = 1; i <= 7; i++) {
 			GameObject enemy = New ("enemy" + i, tag: "enemy");

@@ -263,6 +263,9 @@ public class GamePlayManager : MonoBehaviour
 			GameOver();
 			oneTimeCheck = true;
 		}
+		// The kill count stays at the target, so a completion already queued or shown is not queued again.
+		if (GameConstants.isLevelComplete || IsInvoking ("LevelComplete"))
+			return;
 
 		if(GameConstants.activeLevel==1 && GameConstants.enemyDeadCount==5)
 		{
@@ -288,7 +291,7 @@ public class GamePlayManager : MonoBehaviour
 		if(GameConstants.activeLevel==6 && GameConstants.enemyDeadCount==6)
 		{
 			Invoke("LevelComplete", 3f);
-		}if(GameConstants.activeLevel==7 && GameConstants.enemyDeadCount==7)
+		}if(GameConstants.activeLevel==7 && GameConstants.enemyDeadCount==6)
 		{
 			Invoke("LevelComplete", 3f);
 		}

@@ -147,7 +147,9 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		/// <summary>Calls the named method after the given seconds of scaled time.</summary>
-		public void Invoke (string methodName, float time) => Engine.Schedule (this, time, () => Engine.Send (this, methodName));
+		public void Invoke (string methodName, float time) => Engine.Schedule (this, time, () => Engine.Send (this, methodName), methodName);
+
+		public bool IsInvoking (string methodName) => Engine.Invoking (this, methodName);
 
 		public void StartCoroutine (IEnumerator routine) => Engine.Resume (this, routine);
 
@@ -506,7 +508,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static List<GameObject> objects = new List<GameObject> ();
-		static List<(double due, MonoBehaviour owner, Action run)> pending = new List<(double, MonoBehaviour, Action)> ();
+		static List<(double due, MonoBehaviour owner, Action run, string method)> pending = new List<(double, MonoBehaviour, Action, string)> ();
 
 		/// <summary>Runs frames of the given length for that many seconds.</summary>
 		public static void Run (float seconds, float frame = 1 / 30f)
@@ -547,7 +549,9 @@ namespace UnityEngine
 
 		internal static void Send (MonoBehaviour b, string method) => b.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke (b, BindingFlags.DoNotWrapExceptions, null, null, null);
 
-		internal static void Schedule (MonoBehaviour owner, double delay, Action run) => pending.Add ((Time.now + delay, owner, run));
+		internal static void Schedule (MonoBehaviour owner, double delay, Action run, string method = null) => pending.Add ((Time.now + delay, owner, run, method));
+
+		internal static bool Invoking (MonoBehaviour owner, string method) => pending.Any (p => p.owner == owner && p.method == method);
 
 		internal static void Resume (MonoBehaviour owner, IEnumerator routine)
 		{

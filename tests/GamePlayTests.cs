@@ -117,6 +117,9 @@ public class GamePlayTests : GameTest
 		Assert.Equal (0f, Time.timeScale);
 		Assert.Equal (1, GameConstants.privacyCount);
 		Assert.False (Get<AudioListener> ("listener").enabled || Obj ("miniMapCanvas").activeSelf);
+		Do ("gamePlayManager toggleComplatePanel false", "wait 4");
+		Assert.Equal (2, GameConstants.activeLevel);
+		Assert.Equal (1, Count ("Analytics level complete"));
 	}
 
 	[Fact]

@@ -19,7 +19,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void EachLevelCompletesAtItsOwnKillTarget ()
 	{
-		foreach (var (level, target) in new[] { (3, 3), (4, 4), (5, 5), (6, 6), (7, 7), (8, 6) }) {
+		foreach (var (level, target) in new[] { (3, 3), (4, 4), (5, 5), (6, 6), (7, 6), (8, 6) }) {
 			Do ("load GamePlay " + level, "GameConstants enemyDeadCount " + target, "wait 3.1");
 			Assert.True (Obj ("levelCompletePanel").activeSelf);
 		}
