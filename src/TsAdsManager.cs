@@ -67,6 +67,11 @@ public class TsAdsManager : MonoBehaviour {
 			AMInterstitialLoc = PSInterstitialID;
 			AndroidUnityIDLoc = PSUnityID;
 			GooglePackageLoc = GooglePackage;
+			#if UNITY_IOS
+			AMBannerLoc = APBannerID;
+			AMInterstitialLoc = APInterstitialID;
+			IOSUnityIDLoc = APUnityID;
+			#endif
 
 			InitializeAdmobBanner ();
 			InitializeAdmobInterstitial ();
@@ -93,6 +98,8 @@ public class TsAdsManager : MonoBehaviour {
 
 	public static void InitializeAdmobBanner()
 	{
+		if (banner != null)
+			banner.Destroy();
 		if (BannerPosLoc.Equals("Top"))
 			banner = new BannerView(AMBannerLoc, AdSize.SmartBanner, AdPosition.Top);
 		else
@@ -108,6 +115,8 @@ public class TsAdsManager : MonoBehaviour {
 
 	public static void InitializeAdmobBanner2()
 	{
+		if (banner != null)
+			banner.Destroy();
 		if (BannerPosLoc.Equals("Top"))
 			banner = new BannerView(AMBannerLoc, AdSize.SmartBanner, AdPosition.Top);
 		else
@@ -194,6 +203,8 @@ public class TsAdsManager : MonoBehaviour {
 
 			placementAds = AndroidUnityIDLoc;
 		}
+		#elif UNITY_IOS
+		placementAds = IOSUnityIDLoc;
 		#endif
 
 		if (PlayerPrefs.GetInt (GameConstants.removeAds, 0) == 1) {
@@ -214,6 +225,8 @@ public class TsAdsManager : MonoBehaviour {
 
 			placementAds = AndroidUnityIDLoc;
 		}
+		#elif UNITY_IOS
+		placementAds = IOSUnityIDLoc;
 		#endif
 
 		if (PlayerPrefs.GetInt (GameConstants.removeAds, 0) == 1) {
@@ -222,7 +235,7 @@ public class TsAdsManager : MonoBehaviour {
 
 		if (Advertisement.isSupported) {
 			MetaData metaData = new MetaData("gdpr");
-			metaData.Set("consent", "true");
+			metaData.Set("consent", "false");
 			Advertisement.SetMetaData(metaData);
 			Advertisement.Initialize(placementAds);
 		}

@@ -47,6 +47,8 @@ namespace GoogleMobileAds.Api
 		public void Show () => Debug.Log (name + ": shown");
 
 		public void Hide () => Debug.Log (name + ": hidden");
+
+		public void Destroy () => Debug.Log (name + ": destroyed");
 	}
 
 	public class InterstitialAd

@@ -41,8 +41,9 @@ public class MenuTests : GameTest
 		Assert.False (Obj ("privacyPanel").activeSelf);
 		Assert.Equal (2, Count ("loaded request npa=1\n"));
 		Assert.Equal (2, Count ("at Bottom: shown"));
+		Assert.Equal (1, Count ("at Bottom: destroyed"));
 		Assert.Equal (2, Count ("Unity Ads initialised with game id unity-game-id"));
-		Assert.True (Logged ("Unity Ads metadata gdpr consent=true") && Logged ("Chartboost data collection restricted: True"));
+		Assert.True (Logged ("Unity Ads metadata gdpr consent=false") && Logged ("Chartboost data collection restricted: True"));
 		Assert.Equal (2, Count ("Chartboost interstitial cached"));
 		Assert.Equal (0, PlayerPrefs.GetInt (GameConstants.privacy));
 	}
