@@ -35,12 +35,12 @@ public class DestinationPoint : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Switching the active camera off and on restarts it. isRoboActive is true while the
-	/// helicopter is the player, so mainCam is the one restarted then.
+	/// Switching the active camera off and on restarts it: mainCam while the helicopter is the
+	/// player, roboCam otherwise.
 	/// </summary>
 	public void cc()
 	{
-		if (GameConstants.isRoboActive) {
+		if (GameConstants.isHeliActive) {
 			gpm.mainCam.SetActive(false);
 			gpm.mainCam.SetActive(true);
 		} else {

@@ -17,7 +17,7 @@ public class EnemyAI : MonoBehaviour
 	public int currentHealth = 10;
 	public bool isDead;
 	/// <summary>
-	/// Range used while the helicopter is the player. isRoboActive is true in that state.
+	/// Range used while the helicopter is the player.
 	/// </summary>
 	public float heliLimit=50f;
 	public float wolfLimit=30f;
@@ -42,7 +42,7 @@ public class EnemyAI : MonoBehaviour
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = gpm.player.transform.position;
 
 				float limit;
-				if (GameConstants.isRoboActive == true) {
+				if (GameConstants.isHeliActive == true) {
 					limit = heliLimit;
 				} else {
 					limit = wolfLimit;

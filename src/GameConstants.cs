@@ -61,7 +61,7 @@ public static class GameConstants
 	/// <summary>
 	/// True while the helicopter is the player. toggleTransformer flips it after each swap.
 	/// </summary>
-	public static bool isRoboActive=false;
+	public static bool isHeliActive=false;
 	public static bool firstObjectiveCleared=false;
 	public static bool secondObjectiveCleared=false;
 	public static bool thirdObjectiveCleared=false;

@@ -76,7 +76,7 @@ public class GamePlayManager : MonoBehaviour
 		GameConstants.secondObjectiveCleared=false;
 		GameConstants.thirdObjectiveCleared=false;
 		GameConstants.isAlert=false;
-		GameConstants.isRoboActive=false;
+		GameConstants.isHeliActive=false;
 		GameConstants.enemyDeadCount=0;
 		GameConstants.hitCount=0;
 		GameConstants.lastEnemyCheck=false;
@@ -111,7 +111,7 @@ public class GamePlayManager : MonoBehaviour
 		mainCanvas.SetActive (true);
 		// This branch runs while the helicopter is active and turns the player into the robot at
 		// the helicopter's spot.
-		if(GameConstants.isRoboActive)
+		if(GameConstants.isHeliActive)
 		{
 			player=robot;
 			player.transform.position = helicopter.gameObject.transform.position;
@@ -134,7 +134,7 @@ public class GamePlayManager : MonoBehaviour
 
 			Invoke ("wolfRigidBodyActive", 5f);
 
-			GameConstants.isRoboActive = false;
+			GameConstants.isHeliActive = false;
 		}
 		else
 		{
@@ -153,7 +153,7 @@ public class GamePlayManager : MonoBehaviour
 			robot.SetActive(false);
 			roboCam.SetActive(false);
 			roboControls.SetActive (false);
-			GameConstants.isRoboActive = true;
+			GameConstants.isHeliActive = true;
 		}
 
 	}
@@ -166,7 +166,7 @@ public class GamePlayManager : MonoBehaviour
 
 	public void death()
 	{
-		if (GameConstants.isRoboActive) {
+		if (GameConstants.isHeliActive) {
 			// oneTimeDeathCheck starts true, and this block clears it so the crash runs only once.
 			if(oneTimeDeathCheck)
 			{

@@ -40,7 +40,7 @@ public class GamePlayTests : GameTest
 		Assert.False (Obj ("robot").activeSelf || Obj ("roboCam").activeSelf || Obj ("roboControls").activeSelf);
 		Assert.Equal (3f, heli.transform.position.y);
 		Assert.Equal (45f, heli.transform.eulerAngles.y, 3);
-		Assert.True (GameConstants.isRoboActive && Get<AudioSource> ("helicopter").enabled);
+		Assert.True (GameConstants.isHeliActive && Get<AudioSource> ("helicopter").enabled);
 		Assert.Same (heli, Get<bl_MiniMap> ("miniMap").m_Target);
 
 		heli.transform.position = new Vector3 (5, 8, 0);
@@ -50,7 +50,7 @@ public class GamePlayTests : GameTest
 		Assert.Equal (0f, iTween.cameraFade);
 		Do ("gamePlayManager startTransforming", "wait 1.4");
 		Assert.True (Obj ("robot").activeSelf && Obj ("roboCam").activeInHierarchy && Obj ("roboControls").activeSelf && Get<AnimationLoader> ("robotModel").isKinematicCheck);
-		Assert.False (heli.activeSelf || Obj ("mainCam").activeSelf || Obj ("carControls").activeSelf || GameConstants.isRoboActive || Get<AudioSource> ("helicopter").enabled);
+		Assert.False (heli.activeSelf || Obj ("mainCam").activeSelf || Obj ("carControls").activeSelf || GameConstants.isHeliActive || Get<AudioSource> ("helicopter").enabled);
 		Assert.Equal (8f, Obj ("robot").transform.position.y);
 		Assert.Equal (90f, Obj ("robot").transform.eulerAngles.y, 3);
 		Assert.Same (Obj ("robot"), Get<bl_MiniMap> ("miniMap").m_Target);
@@ -164,7 +164,7 @@ public class GamePlayTests : GameTest
 		}
 		Assert.Equal (2, Count ("AdMob interstitial interstitial-ad-unit: shown"));
 		Assert.True (Obj ("robot").activeSelf);
-		Assert.False (GameConstants.isRoboActive);
+		Assert.False (GameConstants.isHeliActive);
 		Assert.Equal (3, GameConstants.activeLevel);
 	}
 
