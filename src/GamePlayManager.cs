@@ -128,11 +128,11 @@ public class GamePlayManager : MonoBehaviour
 			roboControls.SetActive (true);
 
 			// Physics is re-enabled here. The AnimationLoader's kinematic state is released by
-			// wolfRigidBodyActive after 5 seconds.
+			// robotRigidBodyActive after 5 seconds.
 			player.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			player.gameObject.GetComponentInChildren<AnimationLoader> ().isKinematicCheck = true;
 
-			Invoke ("wolfRigidBodyActive", 5f);
+			Invoke ("robotRigidBodyActive", 5f);
 
 			GameConstants.isHeliActive = false;
 		}
@@ -158,7 +158,7 @@ public class GamePlayManager : MonoBehaviour
 
 	}
 
-	public void wolfRigidBodyActive()
+	public void robotRigidBodyActive()
 	{
 		robot.gameObject.GetComponentInChildren<AnimationLoader> ().isKinematicCheck = false;
 	}
@@ -349,7 +349,7 @@ public class GamePlayManager : MonoBehaviour
 	{
 		// Invoke uses scaled time. It only starts counting after timeScale is restored on the next
 		// line.
-		Invoke ("testing1", 0.4f);
+		Invoke ("clearPauseCheck", 0.4f);
 		listener.enabled = true;
 		miniMapCanvas.SetActive (true);
 		BtnSound.Play ();
@@ -359,7 +359,7 @@ public class GamePlayManager : MonoBehaviour
 
 	}
 
-	public void testing1()
+	public void clearPauseCheck()
 	{
 		GameConstants.pauseCheck=false;
 	}
