@@ -193,7 +193,7 @@ public class GamePlayManager : MonoBehaviour
 	{
 		if (!oneTimeRocketCheck) {
 
-			GameObject obj = (GameObject)Instantiate (rocket,player.gameObject.transform);
+			GameObject obj = Instantiate (rocket,player.gameObject.transform);
 			// Spawned under the player to take its pose, then detached so the rocket flies on its
 			// own.
 			obj.transform.parent = null;
@@ -407,8 +407,7 @@ public class GamePlayManager : MonoBehaviour
 		// sets both to 4, while replaying 2 just moves to 3.
 		if (GameConstants.activeLevel >= PlayerPrefs.GetInt(GameConstants.unlockedLevels, 0)) {
 			GameConstants.activeLevel++;
-			int level1 = GameConstants.activeLevel;
-			PlayerPrefs.SetInt(GameConstants.unlockedLevels, level1);
+			PlayerPrefs.SetInt(GameConstants.unlockedLevels, GameConstants.activeLevel);
 			PlayerPrefs.Save();
 		} else {
 			GameConstants.activeLevel++;

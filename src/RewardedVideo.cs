@@ -96,8 +96,6 @@ public class RewardedVideo : MonoBehaviour
 	/// </summary>
 	public void HandleRewardBasedVideoFailedToLoad (object sender, AdFailedToLoadEventArgs args)
 	{
-		GamePlayManager gpm = FindObjectOfType<GamePlayManager> ();
-
 		Debug.Log ("Admob RewardedVideo FailedToLoad");
 		Debug.Log ("Admob RewardedVideo FailedToLoad 2");
 	}
@@ -105,8 +103,6 @@ public class RewardedVideo : MonoBehaviour
 
 	public void HandleOnAdLoaded (object sender, EventArgs args)
 	{
-		GamePlayManager gpm = FindObjectOfType<GamePlayManager> ();
-
 		Debug.Log ("OnAdLoaded event received.");
 		Debug.Log ("OnAdLoaded event received. 2");
 	}
