@@ -243,16 +243,6 @@ public class TsAdsManager : MonoBehaviour {
 
 	public static void ShowUnityAd()
 	{
-		string placementAds = null;
-
-		#if UNITY_ANDROID
-		{
-
-
-			placementAds = AndroidUnityIDLoc;
-		}
-		#endif
-
 		if (PlayerPrefs.GetInt (GameConstants.removeAds, 0) == 1) {
 			return;
 		}
